@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="VALRELIO.Services.FileService.Web.Services.FileService.FsAjax" %>
