@@ -13,8 +13,8 @@ resx() {
     printf '<root><resheader name="resmimetype"><value>text/microsoft-resx</value></resheader><resheader name="version"><value>2.0</value></resheader><resheader name="reader"><value>System.Resources.ResXResourceReader, System.Windows.Forms</value></resheader><resheader name="writer"><value>System.Resources.ResXResourceWriter, System.Windows.Forms</value></resheader><data name="Hello"><value>%s</value></data></root>' "$2" > App_GlobalResources/$1.resx
 }
 
-# 应用启动前放入 resx, 结束后连同生成的 js 一起删掉.
-trap 'rm -f App_GlobalResources/Test{Lang,Lang.en,Neutral}.resx Scripts/Lang/Test{Lang,Lang.en,Neutral}.js; rmdir -p --ignore-fail-on-non-empty App_GlobalResources Scripts/Lang' EXIT
+# 应用启动前放入 resx, 结束后连同生成的 js 一起删掉, 等站点报完文件变动再打印结果.
+trap 'rm -f App_GlobalResources/Test{Lang,Lang.en,Neutral}.resx Scripts/Lang/Test{Lang,Lang.en,Neutral}.js; rmdir -p --ignore-fail-on-non-empty App_GlobalResources Scripts/Lang; sleep 1; echo "$pass passed, $fail failed"' EXIT
 mkdir -p App_GlobalResources
 resx TestLang 你好
 resx TestLang.en Hello
@@ -61,5 +61,4 @@ ok panel-english has 'src="/Scripts/Lang/TestLang.en.js"' "$p"
 ok panel-neutral has 'src="/Scripts/Lang/TestNeutral.js"' "$p"
 ok lang-cookie has '"LangID":"9"' "$(curl -s -b LangID=9 $cfg)"
 
-echo "$pass passed, $fail failed"
 [ $fail = 0 ]
