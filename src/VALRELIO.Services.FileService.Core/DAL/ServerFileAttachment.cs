@@ -111,8 +111,9 @@ namespace VALRELIO.Services.FileService.Core.DAL
         internal static int Execute(string sql, params object[] values)
         {
             using (SqliteConnection connection = Open())
+            using (SqliteCommand command = Command(connection, sql, values))
             {
-                return Command(connection, sql, values).ExecuteNonQuery() > 0 ? 0 : -1;
+                return command.ExecuteNonQuery() > 0 ? 0 : -1;
             }
         }
 
@@ -126,7 +127,8 @@ namespace VALRELIO.Services.FileService.Core.DAL
         {
             List<ServerFileAttachmentInfo> list = new List<ServerFileAttachmentInfo>();
             using (SqliteConnection connection = Open())
-            using (SqliteDataReader reader = Command(connection, "SELECT " + Columns + " FROM FileAttachment WHERE " + where + " ORDER BY rowid", values).ExecuteReader())
+            using (SqliteCommand command = Command(connection, "SELECT " + Columns + " FROM FileAttachment WHERE " + where + " ORDER BY rowid", values))
+            using (SqliteDataReader reader = command.ExecuteReader())
             {
                 while (reader.Read())
                 {

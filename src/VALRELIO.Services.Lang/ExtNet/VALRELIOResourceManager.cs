@@ -32,7 +32,12 @@ namespace VALRELIO.Services.Lang.ExtNet
                     continue;
                 }
 
-                string script = File.Exists(Path.Combine(folder, name + "." + lang + ".js")) ? name + "." + lang + ".js" : name + ".js";
+                string script = name + "." + lang + ".js";
+                if (!File.Exists(Path.Combine(folder, script)))
+                {
+                    script = name + ".js";
+                }
+
                 writer.Write("<script type=\"text/javascript\" src=\"" + this.ResolveUrl("~/Scripts/Lang/" + script) + "\"></script>");
             }
         }
