@@ -108,7 +108,7 @@ namespace VALRELIO.Services.FileService.Web.Services.FileService
                         string tableName = context.Request.Form["tableName"];
                         string tempTableKey = context.Request.Form["tempTableKey"];
                         string tableKey = context.Request.Form["tableKey"];
-                        IAttachment objFileAttachment = FileAttachmentFactoty.GetFileAttachment();
+                        IAttachment objFileAttachment = FileAttachmentFactory.GetFileAttachment();
                         int intReturn = objFileAttachment.UpdateFileAttachmentKey(tableName, tempTableKey, tableKey);
                         if (intReturn == 0)
                         {

@@ -3,7 +3,7 @@ namespace VALRELIO.Services.FileService.Core.DAL
     /// <summary>
     /// 附件操作工厂.
     /// </summary>
-    public static class FileAttachmentFactoty
+    public static class FileAttachmentFactory
     {
         /// <summary>
         /// 取附件操作对象.
