@@ -2,7 +2,6 @@ namespace VALRELIO.Services.FileService.Web.Services.FileService
 {
     using System;
     using System.Collections.Generic;
-    using System.Linq;
     using System.Web;
     using System.Web.Script.Serialization;
     using VALRELIO.Services.FileService.Core.DAL;
@@ -29,7 +28,7 @@ namespace VALRELIO.Services.FileService.Web.Services.FileService
 
                 if (context.Request["type"] != null)
                 {
-                    if (context.Request["type"].ToString() == "1")
+                    if (context.Request["type"] == "1")
                     {
                         ServerFileAttachmentInfo info = new ServerFileAttachmentInfo();
                         info.FileID = long.Parse(context.Request.Form["FileID"]);
@@ -52,18 +51,17 @@ namespace VALRELIO.Services.FileService.Web.Services.FileService
                         }
                     }
 
-                    if (context.Request["type"].ToString() == "2")
+                    if (context.Request["type"] == "2")
                     {
                         string tableName = context.Request["tableName"];
                         string tableKey = context.Request["tableKey"];
                         List<ServerFileAttachmentInfo> listResult = ServerFileAttachment.GetFileAttachmentInfo(tableName, tableKey);
-                        listResult = listResult.ToList();
                         JavaScriptSerializer jsSerializer = new JavaScriptSerializer();
                         string strResult = jsSerializer.Serialize(listResult);
                         context.Response.Write(string.Format("{{total:{0},root:{1}}}", listResult.Count, strResult));
                     }
 
-                    if (context.Request["type"].ToString() == "3")
+                    if (context.Request["type"] == "3")
                     {
                         long fileID = long.Parse(context.Request.Form["FileID"]);
                         string tableName = context.Request.Form["tableName"];
@@ -79,7 +77,7 @@ namespace VALRELIO.Services.FileService.Web.Services.FileService
                         }
                     }
 
-                    if (context.Request["type"].ToString() == "4")
+                    if (context.Request["type"] == "4")
                     {
                         long fileID = long.Parse(context.Request.Form["FileID"]);
                         string tableName = context.Request.Form["tableName"];
@@ -97,13 +95,13 @@ namespace VALRELIO.Services.FileService.Web.Services.FileService
                         }
                     }
                     
-                    if (context.Request["type"].ToString() == "5")//取Guid.
+                    if (context.Request["type"] == "5")//取Guid.
                     {
                         string guid = Guid.NewGuid().ToString();
                         context.Response.Write("{success:true,msg:'成功',Guid:'" + guid + "'}");
                     }
 
-                    if (context.Request["type"].ToString() == "6")//更新临时表TableKey为人工指定TableKey
+                    if (context.Request["type"] == "6")//更新临时表TableKey为人工指定TableKey
                     {
                         string tableName = context.Request.Form["tableName"];
                         string tempTableKey = context.Request.Form["tempTableKey"];
@@ -120,7 +118,7 @@ namespace VALRELIO.Services.FileService.Web.Services.FileService
                         }
                     }
                     
-                    if (context.Request["type"].ToString() == "7")
+                    if (context.Request["type"] == "7")
                     {
                         bool activeFlag = bool.Parse(context.Request.Form["active"]);
                         long fileID = long.Parse(context.Request.Form["fileID"]);
@@ -136,13 +134,12 @@ namespace VALRELIO.Services.FileService.Web.Services.FileService
                         }
                     }
 
-                    if (context.Request["type"].ToString() == "8")//从文件服务器上复制文件时，更新其兄弟服务器的那一份文件记录。
+                    if (context.Request["type"] == "8")//从文件服务器上复制文件时，更新其兄弟服务器的那一份文件记录。
                     {
                         long fileID = long.Parse(context.Request.Form["fileID"]);
                         string viewGuid = context.Request.Form["viewGuid"];
 
-                        ServerFileAttachmentInfo newObj = new ServerFileAttachmentInfo();
-                        newObj = ServerFileAttachment.GetFileAttachmentInfo(fileID, viewGuid);
+                        ServerFileAttachmentInfo newObj = ServerFileAttachment.GetFileAttachmentInfo(fileID, viewGuid);
                         if (newObj != null)
                         {                      
                             newObj.TableName = context.Request.Form["tableName"];
@@ -161,7 +158,7 @@ namespace VALRELIO.Services.FileService.Web.Services.FileService
                         }
                     }
 
-                    if (context.Request["type"].ToString() == "60")//批量获取文件下载URL.
+                    if (context.Request["type"] == "60")//批量获取文件下载URL.
                     {
                         //文件URLList
                         string fileUrlList = "";
@@ -172,8 +169,8 @@ namespace VALRELIO.Services.FileService.Web.Services.FileService
                         string strSplit = ",";
 
                         //获取每个文件的URL.
-                        string[] fileIdArray = context.Request.Form["fileID"].ToString().Split('|');
-                        string[] viewGuidArray = context.Request.Form["viewGuid"].ToString().Split('|');
+                        string[] fileIdArray = context.Request.Form["fileID"].Split('|');
+                        string[] viewGuidArray = context.Request.Form["viewGuid"].Split('|');
                         for (int i = 0; i < fileIdArray.Length; i++)
                         {
                             if (!string.IsNullOrEmpty(fileIdArray[i]))
